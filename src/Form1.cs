@@ -15,6 +15,7 @@ namespace AXIcons
         /// Program.setFileIcon when applying them.
         /// </summary>
         public string iconPath = Application.ExecutablePath;
+        private ImageListAlphaBlend ImagelistAlphaBlend = new ImageListAlphaBlend();
         public Form1()
         {
             InitializeComponent();
