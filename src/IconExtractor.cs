@@ -68,6 +68,7 @@ namespace AXIcons
                 MemoryStream ico = new MemoryStream();
                 BinaryWriter writer = new BinaryWriter(ico);
                 writer.Write(group, 0, 6);
+                List<byte[]> groupImages = new List<byte[]>();
                 int imageOffset = 6 + 16 * count;
                 for (int i = 0; i < count; i++)
                 {
@@ -76,10 +77,11 @@ namespace AXIcons
                     writer.Write(image.Length);
                     writer.Write(imageOffset);
                     imageOffset += image.Length;
+                    groupImages.Add(image);
                 }
-                for (int i = 0; i < count; i++)
+                foreach (byte[] image in groupImages)
                 {
-                    writer.Write(images[BitConverter.ToUInt16(group, 6 + 14 * i + 12)]);
+                    writer.Write(image);
                 }
                 icons.Add(ico.ToArray());
             }
