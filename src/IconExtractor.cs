@@ -17,8 +17,9 @@ namespace AXIcons
 
         private byte[] file;
         private int resourceStart;
-        // Each group as the bytes of an .ico file.
-        private List<byte[]> icons = new List<byte[]>();
+        // RT_ICON images by id, and the RT_GROUP_ICON data in directory order.
+        private Dictionary<int, byte[]> images = new Dictionary<int, byte[]>();
+        private List<byte[]> groups = new List<byte[]>();
 
         public IconExtractor(string _path)
         {
@@ -36,8 +37,6 @@ namespace AXIcons
                 return;
             resourceStart = RvaToOffset(resourceRva, sections, sectionCount);
 
-            Dictionary<int, byte[]> images = new Dictionary<int, byte[]>();
-            List<byte[]> groups = new List<byte[]>();
             foreach (KeyValuePair<int, int> type in ReadDirectory(0))
             {
                 if (type.Key != RT_ICON && type.Key != RT_GROUP_ICON)
@@ -59,37 +58,11 @@ namespace AXIcons
                     }
                 }
             }
-
-            foreach (byte[] group in groups)
-            {
-                // GRPICONDIR entries are 14 bytes and end with the RT_ICON id; ICONDIRENTRY
-                // entries are 16 bytes and end with the image's offset in the .ico file.
-                int count = BitConverter.ToUInt16(group, 4);
-                MemoryStream ico = new MemoryStream();
-                BinaryWriter writer = new BinaryWriter(ico);
-                writer.Write(group, 0, 6);
-                List<byte[]> groupImages = new List<byte[]>();
-                int imageOffset = 6 + 16 * count;
-                for (int i = 0; i < count; i++)
-                {
-                    byte[] image = images[BitConverter.ToUInt16(group, 6 + 14 * i + 12)];
-                    writer.Write(group, 6 + 14 * i, 8);
-                    writer.Write(image.Length);
-                    writer.Write(imageOffset);
-                    imageOffset += image.Length;
-                    groupImages.Add(image);
-                }
-                foreach (byte[] image in groupImages)
-                {
-                    writer.Write(image);
-                }
-                icons.Add(ico.ToArray());
-            }
         }
 
         public int IconCount
         {
-            get { return icons.Count; }
+            get { return groups.Count; }
         }
 
         /// <summary>
@@ -97,7 +70,30 @@ namespace AXIcons
         /// </summary>
         public Icon GetIcon(int _index, Size _size)
         {
-            return new Icon(new MemoryStream(icons[_index]), _size);
+            // The group becomes an .ico file: GRPICONDIR entries are 14 bytes and end with the
+            // RT_ICON id; ICONDIRENTRY entries are 16 bytes and end with the image's offset.
+            byte[] group = groups[_index];
+            int count = BitConverter.ToUInt16(group, 4);
+            MemoryStream ico = new MemoryStream();
+            BinaryWriter writer = new BinaryWriter(ico);
+            writer.Write(group, 0, 6);
+            List<byte[]> groupImages = new List<byte[]>();
+            int imageOffset = 6 + 16 * count;
+            for (int i = 0; i < count; i++)
+            {
+                byte[] image = images[BitConverter.ToUInt16(group, 6 + 14 * i + 12)];
+                writer.Write(group, 6 + 14 * i, 8);
+                writer.Write(image.Length);
+                writer.Write(imageOffset);
+                imageOffset += image.Length;
+                groupImages.Add(image);
+            }
+            foreach (byte[] image in groupImages)
+            {
+                writer.Write(image);
+            }
+            ico.Position = 0;
+            return new Icon(ico, _size);
         }
 
         /// <summary>
