@@ -191,6 +191,7 @@ namespace AXIcons
                 picCurrentIcon.Image = null;
                 grpIcon.Text = "File Icon";
                 if (btnIconApply.Enabled == true) { btnIconApply.Enabled = false; }
+                if (btnInstallFileType.Enabled == true) { btnInstallFileType.Enabled = false; }
             }
 
         }
@@ -289,15 +290,15 @@ namespace AXIcons
                     if (!((FileTypeInfo)fileEnum.Current).installable) {
                         break;
                     }
-                    // An existing extension key is left as it is, even if its default value names
-                    // another type. Keys are only created when missing.
-                    RegistryKey regKey = Registry.ClassesRoot.OpenSubKey(((FileTypeInfo)fileEnum.Current).extension);
-                    if (regKey == null)
+                    // An existing extension key that names a type is left as it is, even if it
+                    // names another type. A missing key, or one that names no type, gets this type.
+                    if (String.IsNullOrEmpty(Program.getFileMIME(((FileTypeInfo)fileEnum.Current).extension)))
                     {
-                        regKey = Registry.ClassesRoot.CreateSubKey(((FileTypeInfo)fileEnum.Current).extension);
+                        RegistryKey regKey = Registry.ClassesRoot.CreateSubKey(((FileTypeInfo)fileEnum.Current).extension);
                         regKey.SetValue("", ((FileTypeInfo)fileEnum.Current).mime);
+                        regKey.Close();
                     }
-                    RegistryKey mimeKey = Registry.ClassesRoot.OpenSubKey(((FileTypeInfo)fileEnum.Current).mime);
+                    RegistryKey mimeKey = Registry.ClassesRoot.OpenSubKey(((FileTypeInfo)fileEnum.Current).mime, true);
                     if (mimeKey == null)
                     {
                         mimeKey = Registry.ClassesRoot.CreateSubKey(((FileTypeInfo)fileEnum.Current).mime);
@@ -308,6 +309,8 @@ namespace AXIcons
                     {
                         iconKey = mimeKey.CreateSubKey("DefaultIcon");
                     }
+                    iconKey.Close();
+                    mimeKey.Close();
                     // set icon
                     Program.setFileIcon(((FileTypeInfo)fileEnum.Current).extension, iconPath, (int)((FileTypeInfo)fileEnum.Current).defaultIconNo);
 

@@ -47,6 +47,7 @@ namespace AXIcons
             if (Reg != null)
             {
                 ret = (string)Reg.GetValue("");
+                Reg.Close();
             }
             return ret;
         }
@@ -61,7 +62,9 @@ namespace AXIcons
                 RegistryKey Reg = Registry.ClassesRoot.OpenSubKey(fileMIME);
                 if (Reg != null)
                 {
-                    ret = (string)Reg.GetValue("");
+                    // A type key without a description keeps the fallback above.
+                    ret = (string)Reg.GetValue("", ret);
+                    Reg.Close();
                 }
             }
             return ret;
@@ -74,24 +77,30 @@ namespace AXIcons
             string mime = getFileMIME(_extension);
             if (mime != null)
             {
-                RegistryKey key = Registry.ClassesRoot.OpenSubKey(mime);
-                if (key != null)
+                RegistryKey typeKey = Registry.ClassesRoot.OpenSubKey(mime);
+                if (typeKey != null)
                 {
-                    key = key.OpenSubKey("DefaultIcon");
+                    RegistryKey key = typeKey.OpenSubKey("DefaultIcon");
+                    typeKey.Close();
                     if (key != null)
                     {
                         //we found the icon entry, split it into path and icon index
                         string allIconData = (string)key.GetValue("");
+                        key.Close();
                         if (allIconData != null)
                         {
-                            // Only the first comma splits path from index; a path such as
-                            // "C:\a.dll,-5" gives path "C:\a.dll" and index -5, which the
-                            // constructor turns into 1.
-                            string[] iconData = allIconData.Split(',');
-                            if (iconData.Length > 1)
-                                ret = new DefaultIcon(iconData[0], true, System.Convert.ToInt16(iconData[1]));
-                            else if (iconData.Length == 1)
-                                ret = new DefaultIcon(iconData[0], false, 0);
+                            // The last comma splits path from index, so the path may hold commas;
+                            // "C:\a,b\x.dll,-5" gives path "C:\a,b\x.dll" and index -5, which the
+                            // constructor turns into 1. An index that is not a number counts as 0.
+                            int comma = allIconData.LastIndexOf(',');
+                            short iconNo;
+                            if (comma >= 0)
+                            {
+                                Int16.TryParse(allIconData.Substring(comma + 1), out iconNo);
+                                ret = new DefaultIcon(allIconData.Substring(0, comma), true, iconNo);
+                            }
+                            else
+                                ret = new DefaultIcon(allIconData, false, 0);
                         }
                     }
                 }
@@ -105,17 +114,19 @@ namespace AXIcons
             string mime = getFileMIME(_extension);
             if (mime != null)
             {
-                RegistryKey key = Registry.ClassesRoot.OpenSubKey(mime);
-                if (key != null)
+                RegistryKey typeKey = Registry.ClassesRoot.OpenSubKey(mime);
+                if (typeKey != null)
                 {
                     // Writing needs the DefaultIcon subkey opened writable; it is never created,
                     // so a type without one returns false.
-                    key = key.OpenSubKey("DefaultIcon", true);
+                    RegistryKey key = typeKey.OpenSubKey("DefaultIcon", true);
+                    typeKey.Close();
                     if (key != null)
                     {
                         // Stored as "path,index", e.g. "C:\x.dll,3", the same form getFileIcon
                         // parses.
                         key.SetValue("", _iconPath + "," + _iconNo.ToString());
+                        key.Close();
                         ret = true;
                     }
                 }

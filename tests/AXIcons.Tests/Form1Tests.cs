@@ -147,6 +147,12 @@ namespace AXIcons.Tests
         public void SelectFileType_ShowsCurrentIconAndPreselectsDefault()
         {
             Install(".ald", "Axapta.ALDFile", "Label data", exePath + ",3");
+            // A path with a comma in it, and an index that is not a number.
+            string commaExe = Path.Combine(Path.GetTempPath(), "axicons,tests-" + Guid.NewGuid().ToString("N"), "AXIcons.exe");
+            Directory.CreateDirectory(Path.GetDirectoryName(commaExe));
+            File.Copy(exePath, commaExe);
+            Install(".aod", "Axapta.AODFile", "Object data", commaExe + ",2");
+            Install(".xpo", "Axapta.XPOFile", "Export file", exePath + ",abc");
             Open();
 
             Select(".ald");
@@ -165,9 +171,21 @@ namespace AXIcons.Tests
             Assert.True(Find<Button>("btnInstallFileType").Enabled);
             Assert.Equal((int)FileIcon.LabelC - 1, Find<ListView>("lstNewIcon").SelectedIndices[0]);
 
+            // Clearing the selection turns the install button off again.
+            Row(".alc").Selected = false;
+            Application.DoEvents();
+            Assert.False(Find<Button>("btnInstallFileType").Enabled);
+
             // Left to the suite's setup.
             Select(".udb");
             Assert.False(Find<Button>("btnInstallFileType").Enabled);
+
+            Select(".aod");
+            Assert.Equal(commaExe + ",2", Find<TextBox>("txtIconCur").Text);
+            Assert.NotNull(Find<PictureBox>("picCurrentIcon").Image);
+            Select(".xpo");
+            Assert.Equal(exePath + ",0", Find<TextBox>("txtIconCur").Text);
+            Assert.NotNull(Find<PictureBox>("picCurrentIcon").Image);
         }
 
         [Fact]
@@ -265,6 +283,14 @@ namespace AXIcons.Tests
             Assert.Equal("Axapta.ALCFile", alc.SubItems[2].Text);
             Assert.False(Find<Button>("btnInstallFileType").Enabled);
             Assert.Equal(exePath + "," + (int)FileIcon.LabelC, Find<TextBox>("txtIconCur").Text);
+
+            // An extension key that names no type, and a type key without a DefaultIcon.
+            Registry.ClassesRoot.CreateSubKey(".ali").CreateSubKey("OpenWithProgids");
+            Registry.ClassesRoot.CreateSubKey("Axapta.ALIFile");
+            Select(".ali");
+            Assert.Empty(CloseMessages(delegate { Find<Button>("btnInstallFileType").PerformClick(); }));
+            Assert.Equal("Axapta.ALIFile", Program.getFileMIME(".ali"));
+            Assert.Equal(exePath + "," + (int)FileIcon.LabelI, DefaultIconOf("Axapta.ALIFile"));
         }
     }
 }
