@@ -142,7 +142,7 @@ namespace AXIcons
             this.btnApplyProposal.TabIndex = 3;
             this.btnApplyProposal.Text = "Apply default proposal icon for checked items";
             this.btnApplyProposal.UseVisualStyleBackColor = true;
-            this.btnApplyProposal.Click += new System.EventHandler(this.button5_Click);
+            this.btnApplyProposal.Click += new System.EventHandler(this.btnApplyProposal_Click);
             // 
             // grpIcon
             // 
@@ -267,7 +267,7 @@ namespace AXIcons
             this.authorLink.TabIndex = 4;
             this.authorLink.TabStop = true;
             this.authorLink.Text = "http://author-blog.example/";
-            this.authorLink.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel1_LinkClicked);
+            this.authorLink.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.authorLink_LinkClicked);
             // 
             // Form1
             // 

@@ -230,7 +230,7 @@ namespace AXIcons
         /// <summary>
         /// Applies each checked type's default icon and reports the counts.
         /// </summary>
-        private void button5_Click(object sender, EventArgs e)
+        private void btnApplyProposal_Click(object sender, EventArgs e)
         {
             // iterate all items
             IEnumerator itemEnum = lstFileTypes.Items.GetEnumerator();
@@ -329,7 +329,7 @@ namespace AXIcons
 
         }
 
-        private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void authorLink_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             Process.Start(authorLink.Text);
         }
