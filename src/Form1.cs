@@ -137,10 +137,9 @@ namespace AXIcons
                     try
                     {
                         bmp = IconLoader.IconToAlphaBitmap(IconHelper.ExtractBestFitIcon(defIcon.filePath, defIcon.iconNo, picCurrentIcon.Size));
-                        Size iconSize = bmp.Size;
                         // picCurrentIcon is 128 high and its height does not follow resizing. So
                         // any icon 108 or taller is scaled to 108 x 108, which leaves a margin.
-                        if (iconSize.Height >= (picCurrentIcon.Size.Height - 20))
+                        if (bmp.Size.Height >= (picCurrentIcon.Size.Height - 20))
                         {
                             bmp = new Bitmap(bmp, new Size(picCurrentIcon.Size.Height - 20, picCurrentIcon.Size.Height - 20));
                         }
